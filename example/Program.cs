@@ -28,7 +28,7 @@ while (Application.isPlaying && (line = Console.ReadLine()) != null)
     {
         spawner.Begin();
     }
-    else if (command == "key" && words.Length == 2 && Enum.TryParse(words[1], out KeyCode key))
+    else if (command == "key" && words.Length == 2 && Enum.TryParse(words[1], out KeyCode key) && Enum.IsDefined(key))
     {
         Engine.Press(key);
     }

@@ -59,6 +59,15 @@ public class ArenaTests
 
     private void Crash() => Touch(NewEnemy(), player);
 
+    // Five enemy hits: health 10 to 0, score -25.
+    private void LoseAllHealth()
+    {
+        for (int i = 0; i < 5; i++)
+        {
+            Crash();
+        }
+    }
+
     [Fact]
     public void StartButtonBeginsARun()
     {
@@ -227,10 +236,7 @@ public class ArenaTests
     {
         Begin();
         Touch(All("PrizeCube").Single(), player);
-        for (int i = 0; i < 5; i++)
-        {
-            Crash();
-        }
+        LoseAllHealth();
         Assert.True(manager.gameOverScreen.activeSelf);
         Assert.Equal("Your Score: -15", manager.yourScoreText.text);
         Assert.Equal("High Score: 0", manager.hiScoreText.text);
@@ -251,10 +257,7 @@ public class ArenaTests
         {
             Shoot(NewEnemy());
         }
-        for (int i = 0; i < 5; i++)
-        {
-            Crash();
-        }
+        LoseAllHealth();
         Assert.Equal("High Score: 21", manager.hiScoreText.text);
         Engine.Run(1);
         Begin();
@@ -268,6 +271,8 @@ public class ArenaTests
         Assert.Empty(All("PrizeCube"));
         Engine.Run(5.2f);
         Assert.Single(All("PrizeCube"));
+        LoseAllHealth();
+        Assert.Equal("High Score: 21", manager.hiScoreText.text);
     }
 
     [Fact]
