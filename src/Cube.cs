@@ -53,9 +53,9 @@ public class Cube : MonoBehaviour
         if(Input.GetKeyDown(KeyCode.Space))
         {
             Destroy(gameObject);
-            // Destroy only takes effect at the end of the frame, so this Invoke still runs and a
-            // fresh cube appears at the origin.
-            Invoke("SpawnObject", 0.0f);
+            // Spawn now: destroying this cube would cancel a pending Invoke. A fresh cube appears at
+            // the origin.
+            SpawnObject();
         } 
     }
 

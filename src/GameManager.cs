@@ -114,6 +114,8 @@ public class GameManager : MonoBehaviour
         energySpawnDelay = false;
         health = 10;
         healthText.text = "Health: " + health;
+        enemiesDestroyed = 0;
+        timerText.text = "Enemies Down: " + enemiesDestroyed;
         prizeClaimed = false;
         gameOverScreen.SetActive(false);
         startScreen.SetActive(false);

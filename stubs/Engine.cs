@@ -11,6 +11,7 @@ namespace UnityEngine
         {
             public MonoBehaviour owner;
             public string name;
+            public float set;
             public float due;
             public float repeatRate;
             public Action run;
@@ -53,7 +54,7 @@ namespace UnityEngine
         public static void Hold(string axisName, float value) => Input.axes[axisName] = value;
 
         internal static void Schedule(MonoBehaviour owner, string name, float delay, float repeatRate, Action run) =>
-            timers.Add(new Timer { owner = owner, name = name, due = Time.time + delay, repeatRate = repeatRate, run = run });
+            timers.Add(new Timer { owner = owner, name = name, set = Time.time, due = Time.time + delay, repeatRate = repeatRate, run = run });
 
         public static void Run(float seconds)
         {
@@ -92,7 +93,8 @@ namespace UnityEngine
             }
             Collide(live.Where(o => o.GetComponent<SphereCollider>() != null).ToList());
 
-            foreach (Timer timer in timers.Where(t => t.due <= Time.time + Slack).ToList())
+            // A timer set in this frame waits for the next, even with no delay.
+            foreach (Timer timer in timers.Where(t => t.due <= Time.time + Slack && t.set < Time.time).ToList())
             {
                 // An earlier timer may have cancelled this one.
                 if (!timers.Contains(timer))

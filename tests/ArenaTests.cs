@@ -262,6 +262,7 @@ public class ArenaTests
         Engine.Run(1);
         Begin();
         Assert.False(manager.gameOverScreen.activeSelf);
+        Assert.Equal("Enemies Down: 0", manager.timerText.text);
         Engine.Run(2);
         Assert.Equal(18f, All("Drum").Single().transform.position.z, 2);
         Engine.Run(1.75f);
@@ -273,6 +274,7 @@ public class ArenaTests
         Assert.Single(All("PrizeCube"));
         LoseAllHealth();
         Assert.Equal("High Score: 21", manager.hiScoreText.text);
+        Assert.Equal("Enemies Down: 0", manager.enemiesDownText.text);
     }
 
     [Fact]
