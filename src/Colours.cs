@@ -5,10 +5,9 @@ public class Colours : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Color M = Color.magenta;
         Renderer Renderer = GetComponent<Renderer>();
         // "_Color" is the main colour property of the standard shader.
-        Renderer.material.SetColor("_Color", M);
+        Renderer.material.SetColor("_Color", Color.magenta);
     }
 
     // Update is called once per frame
