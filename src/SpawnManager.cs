@@ -32,23 +32,21 @@ public class SpawnManager : MonoBehaviour
         // Ignored while a game is running, so repeated presses cannot stack spawners.
         if (gameManager.isGameActive == false)
         {
+            if (gameManager.highLevel)
             {
-                if (gameManager.highLevel)
-                {
-                    // Once the high level is reached, drums come every 2.75 seconds instead of
-                    // 3.5.
-                    repeatRate = 2.75f;
-                }
-                // Stops the previous run's repeating spawner so only one is ever active.
-                CancelInvoke("SpawnDrums");
-                InvokeRepeating("SpawnDrums", startDelay, repeatRate);
-                gameManager.Initialise();
-                EnergySpawn();
-                PrizeCubeSpawn();
-                Invoke("SpawnEnemy", 2.0f);
-                // Set here so Update does not queue a second enemy before the first appears.
-                gameManager.enemyAwake = true;
+                // Once the high level is reached, drums come every 2.75 seconds instead of
+                // 3.5.
+                repeatRate = 2.75f;
             }
+            // Stops the previous run's repeating spawner so only one is ever active.
+            CancelInvoke("SpawnDrums");
+            InvokeRepeating("SpawnDrums", startDelay, repeatRate);
+            gameManager.Initialise();
+            EnergySpawn();
+            PrizeCubeSpawn();
+            Invoke("SpawnEnemy", 2.0f);
+            // Set here so Update does not queue a second enemy before the first appears.
+            gameManager.enemyAwake = true;
         }
     }
 
